@@ -1,0 +1,37 @@
+// Stand-in for the Unity engine: Social, the front of the active social platform, which the Play
+// Games stand-in implements.
+using System;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine
+{
+    public static class Social
+    {
+        public static ISocialPlatform Active { get; set; }
+
+        public static ILocalUser localUser
+        {
+            get { return Active.localUser; }
+        }
+
+        public static void ReportScore(long score, string board, Action<bool> callback)
+        {
+            Active.ReportScore(score, board, callback);
+        }
+    }
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ISocialPlatform
+    {
+        ILocalUser localUser { get; }
+
+        void ReportScore(long score, string board, Action<bool> callback);
+    }
+
+    public interface ILocalUser
+    {
+        void Authenticate(Action<bool> callback);
+    }
+}
