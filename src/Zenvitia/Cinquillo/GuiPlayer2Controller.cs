@@ -112,7 +112,7 @@ namespace Zenvitia.Cinquillo
                 // The time scale carries over into the next scene, so it is reset to 1 before
                 // loading.
                 Time.timeScale = 1;
-                Application.LoadLevel("Table");
+                Application.LoadLevel("Table2Player");
             }
 
         }
