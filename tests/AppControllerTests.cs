@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Zenvitia.Cinquillo.Tests
+{
+    public class AppControllerTests : Run
+    {
+        [Fact]
+        public void NewPlayerIsSavedAndItsScoreComesBackOnTheNextStart()
+        {
+            AppController app = Start();
+            Assert.True(app.loadData);
+            Assert.Equal(0, app.user.score);
+            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, AppController.nameFileUserPersistence)));
+
+            app.user.AddPoint(7);
+            app.SaveData();
+            AppController next = Start();
+
+            Assert.NotSame(app, next);
+            Assert.Equal(7, next.user.score);
+        }
+
+        [Fact]
+        public void DailyReminderIsScheduledInTheBackgroundAndOnQuitAndCancelledOnReturnAndNextStart()
+        {
+            Start();
+            PlayerLoop.Pause(true);
+            int code = PlayerPrefs.GetInt("codeNotification");
+            Assert.Equal("Come back for a game of Cinquillo!", LocalNotificationAndroid.scheduled[code]);
+
+            PlayerLoop.Pause(false);
+            Assert.False(LocalNotificationAndroid.scheduled.ContainsKey(code));
+
+            Application.Quit();
+            int onQuit = PlayerPrefs.GetInt("codeNotification");
+            Assert.Equal(code + 1, onQuit);
+            Assert.True(LocalNotificationAndroid.scheduled.ContainsKey(onQuit));
+
+            Start();
+            Assert.False(LocalNotificationAndroid.scheduled.ContainsKey(onQuit));
+        }
+
+        [Fact]
+        public void TextsFollowTheSystemLanguage()
+        {
+            Dictionary<string, string> english = Start().translatorController.currentLanguage;
+            Environment.SetEnvironmentVariable("LC_ALL", "es_ES.UTF-8");
+            Dictionary<string, string> spanish = Start().translatorController.currentLanguage;
+
+            Assert.Equal("You have a card to play", english["Tienescartas"]);
+            Assert.Equal("Tienes cartas para jugar", spanish["Tienescartas"]);
+            Assert.Equal(english.Keys.OrderBy(k => k), spanish.Keys.OrderBy(k => k));
+        }
+    }
+}
