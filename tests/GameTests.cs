@@ -64,7 +64,7 @@ namespace Zenvitia.Cinquillo.Tests
         {
             Play(2, 20, 1);
             object game = Scenes.level;
-            Hand("6 de oros", "rey de copas");
+            Hand(1, "6 de oros", "rey de copas");
             PlayerLoop.Click(TextScreen.Hand()[0].transform.position);
 
             Assert.Contains("[Panel] continue", Type("pause"));
@@ -115,10 +115,10 @@ namespace Zenvitia.Cinquillo.Tests
             Type("pause");
             Assert.Equal("ButtonClick", audio.clip.name);
             Type("continue");
-            Hand("rey de copas");
+            Hand(1, "rey de copas");
             Type("draw");
             Assert.Equal("FlipCard", audio.clip.name);
-            Hand("6 de oros", "rey de copas");
+            Hand(1, "6 de oros", "rey de copas");
             PlayerLoop.Click(TextScreen.Hand()[0].transform.position);
             Assert.Equal("DealingCard", audio.clip.name);
         }
@@ -127,12 +127,12 @@ namespace Zenvitia.Cinquillo.Tests
         public void DrawAndPassAreRefusedWhileACardFitsAndPassBeforeDrawingWhileThePileHasCards()
         {
             Play(2, 20, 1);
-            Hand("5 de espadas", "rey de copas");
+            Hand(1, "5 de espadas", "rey de copas");
             Assert.Contains("-- You have a card to play", Type("draw"));
             Assert.Equal(2, TextScreen.Hand().Count);
             Assert.Contains("-- You have a card to play", Type("pass"));
 
-            Hand("rey de copas");
+            Hand(1, "rey de copas");
             Assert.Contains("-- You must draw a card", Type("pass"));
             Assert.True(Get<bool>("turn"));
         }
@@ -142,9 +142,25 @@ namespace Zenvitia.Cinquillo.Tests
         {
             AppController app = Play(2, 20, 1);
             Set("score", 0);
-            Hand("6 de oros");
+            Hand(1, "6 de oros");
             Type("1");
             Assert.Equal(2, app.user.score);
+        }
+
+        [Fact]
+        public void BotOpensASuitOnlyForFarCardsOfThatSuit()
+        {
+            Play(2, 20, 1);
+            Hand(2, "5 de espadas", "6 de oros", "rey de copas");
+            int seed = Enumerable.Range(0, 100).First(s => { UnityEngine.Random.InitState(s); return UnityEngine.Random.Range(0, 2) == 1; });
+            UnityEngine.Random.InitState(seed);
+
+            ((MonoBehaviour)Scenes.level).Invoke("Player2Play", 0f);
+            PlayerLoop.Frame();
+            string screen = TextScreen.Show();
+
+            Assert.Contains("Table oros: 5 6", screen);
+            Assert.DoesNotContain("Table espadas", screen);
         }
     }
 }

@@ -91,15 +91,15 @@ namespace Zenvitia.Cinquillo.Tests
             return ((object)Scenes.level).GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic);
         }
 
-        /// <summary>The player's hand becomes the named cards, taken from the other hands or the pile, and shows.</summary>
-        protected static void Hand(params string[] names)
+        /// <summary>The seat's hand (1 is the player's) becomes the named cards, taken from the other hands or the pile.</summary>
+        protected static void Hand(int seat, params string[] names)
         {
             List<GameObject>[] lists = { Get<List<GameObject>>("player1Hand"), Get<List<GameObject>>("player2Hand"),
                 Get<List<GameObject>>("player3Hand"), Get<List<GameObject>>("player4Hand"), Scenes.level.deck };
             List<GameObject> hand = names.Select(n => lists.SelectMany(l => l).First(c => c.name == n)).ToList();
             foreach (List<GameObject> list in lists)
                 list.RemoveAll(hand.Contains);
-            Set("player1Hand", hand);
+            Set("player" + seat + "Hand", hand);
             Scenes.level.GetType().GetMethod("PlayerHandShow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke((object)Scenes.level, null);
             PlayerLoop.Frame();
         }

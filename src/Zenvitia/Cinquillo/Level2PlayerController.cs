@@ -443,9 +443,9 @@ namespace Zenvitia.Cinquillo
                             for (int j = 0; j < playerHand.Count; j++)
                             {
                                 GameObject auxGoNinguno = playerHand[j];
-                                if (auxGoNinguno.layer == ESPADAS && System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
+                                if (auxGoNinguno.layer == ESPADAS && (System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
                                     System.Convert.ToInt16(auxGoNinguno.tag) == 9 || System.Convert.ToInt16(auxGoNinguno.tag) == 0 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1)
+                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1))
                                 {
 
                                     playCard = true;
@@ -472,9 +472,9 @@ namespace Zenvitia.Cinquillo
                             for (int j = 0; j < playerHand.Count; j++)
                             {
                                 GameObject auxGoNinguno = playerHand[j];
-                                if (auxGoNinguno.layer == OROS && System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
+                                if (auxGoNinguno.layer == OROS && (System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
                                     System.Convert.ToInt16(auxGoNinguno.tag) == 9 || System.Convert.ToInt16(auxGoNinguno.tag) == 0 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1)
+                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1))
                                 {
 
                                     playCard = true;
@@ -503,9 +503,9 @@ namespace Zenvitia.Cinquillo
                             for (int j = 0; j < playerHand.Count; j++)
                             {
                                 GameObject auxGoNinguno = playerHand[j];
-                                if (auxGoNinguno.layer == BASTOS && System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
+                                if (auxGoNinguno.layer == BASTOS && (System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
                                     System.Convert.ToInt16(auxGoNinguno.tag) == 9 || System.Convert.ToInt16(auxGoNinguno.tag) == 0 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1)
+                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1))
                                 {
 
                                     playCard = true;
@@ -533,9 +533,9 @@ namespace Zenvitia.Cinquillo
                             for (int j = 0; j < playerHand.Count; j++)
                             {
                                 GameObject auxGoNinguno = playerHand[j];
-                                if (auxGoNinguno.layer == COPAS && System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
+                                if (auxGoNinguno.layer == COPAS && (System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
                                     System.Convert.ToInt16(auxGoNinguno.tag) == 9 || System.Convert.ToInt16(auxGoNinguno.tag) == 0 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1)
+                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1))
                                 {
 
                                     playCard = true;

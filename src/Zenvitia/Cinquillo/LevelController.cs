@@ -536,13 +536,12 @@ namespace Zenvitia.Cinquillo
                             for (int h = 0; h < playerHand.Count; h++)
                             {
                                 GameObject card2 = playerHand[h];
-                                // As written, && binds before ||. So this is true for a rank-8
-                                // card of this suit, or for any card tagged 9, 0 or 1 in the hand.
-                                // That forces the five to be played.
-                                if (card2.layer == 8 && System.Convert.ToInt16(card2.tag) == 8 ||
+                                // True for a card of this suit tagged 8, 9, 0 or 1 (caballo,
+                                // rey, as, 2) in the hand. That forces the five to be played.
+                                if (card2.layer == 8 && (System.Convert.ToInt16(card2.tag) == 8 ||
                                     System.Convert.ToInt16(card2.tag) == 9 ||
                                     System.Convert.ToInt16(card2.tag) == 0 ||
-                                    System.Convert.ToInt16(card2.tag) == 1)
+                                    System.Convert.ToInt16(card2.tag) == 1))
                                 {
                                     playCard = true;
                                     auxPlayCard = card;
@@ -575,10 +574,10 @@ namespace Zenvitia.Cinquillo
                             for (int h = 0; h < playerHand.Count; h++)
                             {
                                 GameObject card2 = playerHand[h];
-                                if (card2.layer == 9 && System.Convert.ToInt16(card2.tag) == 8 ||
+                                if (card2.layer == 9 && (System.Convert.ToInt16(card2.tag) == 8 ||
                                     System.Convert.ToInt16(card2.tag) == 9 ||
                                     System.Convert.ToInt16(card2.tag) == 0 ||
-                                    System.Convert.ToInt16(card2.tag) == 1)
+                                    System.Convert.ToInt16(card2.tag) == 1))
                                 {
                                     playCard = true;
                                     auxPlayCard = card;
@@ -610,10 +609,10 @@ namespace Zenvitia.Cinquillo
                             for (int h = 0; h < playerHand.Count; h++)
                             {
                                 GameObject card2 = playerHand[h];
-                                if (card2.layer == 10 && System.Convert.ToInt16(card2.tag) == 8 ||
+                                if (card2.layer == 10 && (System.Convert.ToInt16(card2.tag) == 8 ||
                                     System.Convert.ToInt16(card2.tag) == 9 ||
                                     System.Convert.ToInt16(card2.tag) == 0 ||
-                                    System.Convert.ToInt16(card2.tag) == 1)
+                                    System.Convert.ToInt16(card2.tag) == 1))
                                 {
                                     playCard = true;
                                     auxPlayCard = card;
@@ -644,10 +643,10 @@ namespace Zenvitia.Cinquillo
                             for (int h = 0; h < playerHand.Count; h++)
                             {
                                 GameObject card2 = playerHand[h];
-                                if (card2.layer == 11 && System.Convert.ToInt16(card2.tag) == 8 ||
+                                if (card2.layer == 11 && (System.Convert.ToInt16(card2.tag) == 8 ||
                                     System.Convert.ToInt16(card2.tag) == 9 ||
                                     System.Convert.ToInt16(card2.tag) == 0 ||
-                                    System.Convert.ToInt16(card2.tag) == 1)
+                                    System.Convert.ToInt16(card2.tag) == 1))
                                 {
                                     playCard = true;
                                     auxPlayCard = card;
