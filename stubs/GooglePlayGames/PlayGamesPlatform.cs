@@ -39,11 +39,6 @@ namespace GooglePlayGames
         /// <summary>Keeps the player's best score on the board.</summary>
         public void ReportScore(long score, string board, Action<bool> callback)
         {
-            if (!user.authenticated)
-            {
-                callback(false);
-                return;
-            }
             Dictionary<string, long> scores = Scores(board);
             long best;
             if (!scores.TryGetValue(user.userName, out best) || score > best)

@@ -40,16 +40,6 @@ namespace UnityEngine
         {
             return !(a == b);
         }
-
-        public override bool Equals(object other)
-        {
-            return ReferenceEquals(this, other);
-        }
-
-        public override int GetHashCode()
-        {
-            return base.GetHashCode();
-        }
     }
 
     public sealed class GameObject : Object
