@@ -27,12 +27,12 @@ namespace Zenvitia.Cinquillo.Start
 
         private static bool Do(string[] words)
         {
-            int number;
+            int number = 0;
             bool hasNumber = words.Length == 2 && int.TryParse(words[1], out number);
             switch (PlayerLoop.sceneName + " " + words[0])
             {
-                case "MainMenu players" when hasNumber: Scenes.menu.OnButtonPlayersClick(int.Parse(words[1])); return true;
-                case "MainMenu cards" when hasNumber: Scenes.menu.OnButtonCardsClick(int.Parse(words[1])); return true;
+                case "MainMenu players" when hasNumber: Scenes.menu.OnButtonPlayersClick(number); return true;
+                case "MainMenu cards" when hasNumber: Scenes.menu.OnButtonCardsClick(number); return true;
                 case "MainMenu play": Scenes.menu.OnButtonPlayClick(); return true;
                 case "MainMenu hotseat": Scenes.menu.OnButtonPlay2PlayerClick(); return true;
                 case "MainMenu instructions": Scenes.menu.OnButtonInstructionsClick(); return true;
@@ -47,9 +47,10 @@ namespace Zenvitia.Cinquillo.Start
             }
             if (!PlayerLoop.sceneName.StartsWith("Table"))
                 return false;
-            if (int.TryParse(words[0], out number) && number >= 1 && number <= Hand().Count)
+            List<GameObject> hand = Hand();
+            if (int.TryParse(words[0], out number) && number >= 1 && number <= hand.Count)
             {
-                PlayerLoop.Click(Hand()[number - 1].transform.position);
+                PlayerLoop.Click(hand[number - 1].transform.position);
                 return true;
             }
             switch (words[0])

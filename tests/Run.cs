@@ -60,7 +60,7 @@ namespace Zenvitia.Cinquillo.Tests
             int passes = 0;
             while (!Scenes.gui.panelGanador.activeSelf)
             {
-                if (Scenes.level.GetType().GetField("panel2Player") != null && Scenes.level.panel2Player.activeSelf)
+                if (PlayerLoop.sceneName == "Table2Player" && Scenes.level.panel2Player.activeSelf)
                     Type("ready");
                 int held = TextScreen.Hand().Count;
                 for (int card = 1; card <= held && TextScreen.Hand().Count == held; card++)
