@@ -156,15 +156,15 @@ public class AppController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Retries until the write succeeds, so it always returns true and blocks the caller for as
-	/// long as saving keeps failing.
+	/// Tries the write up to three times; returns false if saving keeps failing.
 	/// </summary>
 	public bool SaveData()
 	{
 		//Guardar datos del usuario
 
 		bool guardado = false;
-		while(!guardado)
+		int intentos = 0;
+		while(!guardado && intentos++ < 3)
 		{
             //Guardado en Archivo
 			guardado = Persistence.SaveToDisk(user, nameFileUserPersistence);
@@ -224,6 +224,9 @@ public class AppController : MonoBehaviour
 
     void OnApplicationQuit()
     {
+		// A reminder scheduled on going to the background is replaced, so only one repeats.
+		if(CurrentCodeNotification() != 0)
+			LocalNotificationAndroid.CancelNotification(CurrentCodeNotification());
 		LocalNotificationAndroid.SendRepeatingNotification(CreateCodeNotification(), 
         timeNotification, timeNotification, "EL Cinquillo", translatorController.currentLanguage["NotificacionMsg"], new Color32(0xff, 0x44, 0x44, 255), true, true, true, string.Empty);
     }

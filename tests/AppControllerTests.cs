@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System;
 using UnityEngine;
 using Xunit;
@@ -23,6 +24,14 @@ namespace Zenvitia.Cinquillo.Tests
 
             Assert.NotSame(app, next);
             Assert.Equal(7, next.user.score);
+
+            // A user file that can't be written: the start gives up instead of hanging.
+            string path = Path.Combine(Path.GetTempPath(), "cinquillo-tests", Guid.NewGuid().ToString());
+            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", path);
+            Directory.CreateDirectory(Path.Combine(path, AppController.nameFileUserPersistence));
+            Task<AppController> unsaved = Task.Run(() => Start());
+            Assert.True(unsaved.Wait(TimeSpan.FromSeconds(30)));
+            Assert.False(unsaved.Result.loadData);
         }
 
         [Fact]
@@ -43,6 +52,13 @@ namespace Zenvitia.Cinquillo.Tests
 
             Start();
             Assert.False(LocalNotificationAndroid.scheduled.ContainsKey(onQuit));
+
+            // Quit while in the background: the background's reminder is replaced, not kept as well.
+            PlayerLoop.Pause(true);
+            int inBackground = PlayerPrefs.GetInt("codeNotification");
+            Application.Quit();
+            Assert.False(LocalNotificationAndroid.scheduled.ContainsKey(inBackground));
+            Assert.True(LocalNotificationAndroid.scheduled.ContainsKey(inBackground + 1));
         }
 
         [Fact]
