@@ -119,7 +119,7 @@ namespace Zenvitia.Cinquillo
         private float timeTurn = 1.5f;
         /// <summary>
         /// Points the local player earns for winning. Each pass made by a human lowers it by one,
-        /// and CheckWiner raises a result of zero or less to 2. For example, 3 passes give 2
+        /// and CheckWiner raises a result below 2 to 2. For example, 3 passes give 2
         /// points, and 7 passes also give 2.
         /// </summary>
         private int score = 5;
@@ -356,7 +356,8 @@ namespace Zenvitia.Cinquillo
             {
                 PickLetter(player - 1);
                 ShowText("BoT" + (player - 2) + " " + translatorController.currentLanguage["Cogecarta"]);
-                StartCoroutine(PasarTurno(player - 2, 1.5f));
+                if (Check5Oros(playerHand) == null)
+                    StartCoroutine(PasarTurno(player - 2, 1.5f));
             }
             // Before the opening, a bot can only lay the Oros "4" and then hands the turn on. The
             // wait is 2 seconds after placing it, 3 seconds while nobody has it, and 0 otherwise.
@@ -756,7 +757,7 @@ namespace Zenvitia.Cinquillo
                 finGame = true;
                 guiController.PanelGanador(name + " " + translatorController.currentLanguage["Esganador"]);
                 // A score worn down by passes still earns 2 points.
-                if(score <= 0)
+                if(score < 2)
                 {
                     score = 2;
                 }
@@ -939,6 +940,8 @@ namespace Zenvitia.Cinquillo
                         ShowCartas();
                         CurrentOrosMax = go.tag;
                         CurrentOrosMin = go.tag;
+                        takeCard = true;
+                        checkTakeCard = true;
                         if (currendPlayer == 1)
                         {
                             ShowText(name + " " + translatorController.currentLanguage["Empieza"]);

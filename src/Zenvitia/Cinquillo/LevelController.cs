@@ -901,7 +901,7 @@ namespace Zenvitia.Cinquillo
                 finGame = true;                                
                 guiController.PanelGanador(this.name + " " + translatorController.currentLanguage["Esganador"]);
                 // Points are stored and sent to the leaderboard only when the human wins.
-                if ( score <= 0 )
+                if ( score < 2 )
                     score = 2;
                 user.AddPoint(score);
                 leaderboardController.SendScore();
@@ -1074,6 +1074,8 @@ namespace Zenvitia.Cinquillo
 
                         this.PlayerHandShow();
                         this.turn = false;
+                        takeCard = true;
+                        checkTakeCard = true;
                         Invoke("Player" + 2 + "Play", 1f);
                     }
                 }
