@@ -26,9 +26,9 @@ namespace Zenvitia.Cinquillo.Tests
             Assert.Equal(7, next.user.score);
 
             // A user file that can't be written: the start gives up instead of hanging.
-            string path = Path.Combine(Path.GetTempPath(), "cinquillo-tests", Guid.NewGuid().ToString());
-            Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", path);
-            Directory.CreateDirectory(Path.Combine(path, AppController.nameFileUserPersistence));
+            string userFile = Path.Combine(Application.persistentDataPath, AppController.nameFileUserPersistence);
+            File.Delete(userFile);
+            Directory.CreateDirectory(userFile);
             Task<AppController> unsaved = Task.Run(() => Start());
             Assert.True(unsaved.Wait(TimeSpan.FromSeconds(30)));
             Assert.False(unsaved.Result.loadData);
