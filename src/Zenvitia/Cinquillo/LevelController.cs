@@ -512,7 +512,7 @@ namespace Zenvitia.Cinquillo
                 {
                     GameObject card = playerHand[i];
                     int aux = System.Convert.ToInt16(card.tag);
-                    if ( card.layer == 8)
+                    if ( card.layer == ESPADAS)
                     {
                         if ( CurrentEspadasMax != "-1" )
                         {
@@ -538,7 +538,7 @@ namespace Zenvitia.Cinquillo
                                 GameObject card2 = playerHand[h];
                                 // True for a card of this suit tagged 8, 9, 0 or 1 (caballo,
                                 // rey, as, 2) in the hand. That forces the five to be played.
-                                if (card2.layer == 8 && (System.Convert.ToInt16(card2.tag) == 8 ||
+                                if (card2.layer == ESPADAS && (System.Convert.ToInt16(card2.tag) == 8 ||
                                     System.Convert.ToInt16(card2.tag) == 9 ||
                                     System.Convert.ToInt16(card2.tag) == 0 ||
                                     System.Convert.ToInt16(card2.tag) == 1))
@@ -550,7 +550,7 @@ namespace Zenvitia.Cinquillo
                         }
                         
                     }
-                    if ( card.layer == 9)
+                    if ( card.layer == OROS)
                     {
                         if ( CurrentOrosMax != "-1" )
                         {
@@ -574,7 +574,7 @@ namespace Zenvitia.Cinquillo
                             for (int h = 0; h < playerHand.Count; h++)
                             {
                                 GameObject card2 = playerHand[h];
-                                if (card2.layer == 9 && (System.Convert.ToInt16(card2.tag) == 8 ||
+                                if (card2.layer == OROS && (System.Convert.ToInt16(card2.tag) == 8 ||
                                     System.Convert.ToInt16(card2.tag) == 9 ||
                                     System.Convert.ToInt16(card2.tag) == 0 ||
                                     System.Convert.ToInt16(card2.tag) == 1))
@@ -585,7 +585,7 @@ namespace Zenvitia.Cinquillo
                             }
                         }
                     }
-                    if ( card.layer == 10)
+                    if ( card.layer == BASTOS)
                     {
                         if ( CurrentBastosMax != "-1" )
                         {
@@ -609,7 +609,7 @@ namespace Zenvitia.Cinquillo
                             for (int h = 0; h < playerHand.Count; h++)
                             {
                                 GameObject card2 = playerHand[h];
-                                if (card2.layer == 10 && (System.Convert.ToInt16(card2.tag) == 8 ||
+                                if (card2.layer == BASTOS && (System.Convert.ToInt16(card2.tag) == 8 ||
                                     System.Convert.ToInt16(card2.tag) == 9 ||
                                     System.Convert.ToInt16(card2.tag) == 0 ||
                                     System.Convert.ToInt16(card2.tag) == 1))
@@ -620,7 +620,7 @@ namespace Zenvitia.Cinquillo
                             }
                         }
                     }
-                    if ( card.layer == 11)
+                    if ( card.layer == COPAS)
                     {
                         if ( CurrentCopasMax != "-1" )
                         {
@@ -643,7 +643,7 @@ namespace Zenvitia.Cinquillo
                             for (int h = 0; h < playerHand.Count; h++)
                             {
                                 GameObject card2 = playerHand[h];
-                                if (card2.layer == 11 && (System.Convert.ToInt16(card2.tag) == 8 ||
+                                if (card2.layer == COPAS && (System.Convert.ToInt16(card2.tag) == 8 ||
                                     System.Convert.ToInt16(card2.tag) == 9 ||
                                     System.Convert.ToInt16(card2.tag) == 0 ||
                                     System.Convert.ToInt16(card2.tag) == 1))
@@ -670,7 +670,7 @@ namespace Zenvitia.Cinquillo
                 
                         if (playerHand[i] == cartasPosibles[x])
                         {
-                            if (cartasPosibles[x].layer == 8)
+                            if (cartasPosibles[x].layer == ESPADAS)
                             {
                                 if (System.Convert.ToInt16(cartasPosibles[x].tag) >= 5)
                                 {
@@ -699,7 +699,7 @@ namespace Zenvitia.Cinquillo
                                 }
                             }
 
-                            if (cartasPosibles[x].layer == 9)
+                            if (cartasPosibles[x].layer == OROS)
                             {
                                 if (System.Convert.ToInt16(cartasPosibles[x].tag) >= 5)
                                 {
@@ -728,7 +728,7 @@ namespace Zenvitia.Cinquillo
                                 }
                             }
 
-                            if (cartasPosibles[x].layer == 10)
+                            if (cartasPosibles[x].layer == BASTOS)
                             {
                                 if (System.Convert.ToInt16(cartasPosibles[x].tag) >= 5)
                                 {
@@ -757,7 +757,7 @@ namespace Zenvitia.Cinquillo
                                 }
                             }
 
-                            if (cartasPosibles[x].layer == 11)
+                            if (cartasPosibles[x].layer == COPAS)
                             {
                                 if (System.Convert.ToInt16(cartasPosibles[x].tag) >= 5)
                                 {
@@ -791,22 +791,22 @@ namespace Zenvitia.Cinquillo
                 else if ( playCard )
                 {
                     playCard = false;
-                    if ( auxPlayCard.layer == 8 )
+                    if ( auxPlayCard.layer == ESPADAS )
                     {
                         CurrentEspadasMax = auxPlayCard.tag;
                         CurrentEspadasMin = auxPlayCard.tag;
                     }
-                    else if ( auxPlayCard.layer == 9 )
+                    else if ( auxPlayCard.layer == OROS )
                     {
                         CurrentOrosMax = auxPlayCard.tag;
                         CurrentOrosMin = auxPlayCard.tag;
                     }
-                    else if ( auxPlayCard.layer == 10 )
+                    else if ( auxPlayCard.layer == BASTOS )
                     {
                         CurrentBastosMax = auxPlayCard.tag;
                         CurrentBastosMin = auxPlayCard.tag;
                     }
-                    else if ( auxPlayCard.layer == 11 )
+                    else if ( auxPlayCard.layer == COPAS )
                     {
                         CurrentCopasMax = auxPlayCard.tag;
                         CurrentCopasMin = auxPlayCard.tag;
@@ -1055,7 +1055,7 @@ namespace Zenvitia.Cinquillo
                 // In the opening phase, only a click on the five of oros is accepted.
                 if (this.HandFirst )
                 {
-                    if ( auxObject.layer == 9 && auxObject.tag == "4" )
+                    if ( auxObject.layer == OROS && auxObject.tag == "4" )
                     {
                         this.HandFirst = false;
                         noFivetOros = false;
@@ -1087,7 +1087,7 @@ namespace Zenvitia.Cinquillo
                         int aux = System.Convert.ToInt16(card.tag);
                         // Same rules as for the bots: one above Max, one below Min, or a five
                         // opening a new suit.
-                        if ( card.layer == 8)
+                        if ( card.layer == ESPADAS)
                         {
                             if ( CurrentEspadasMax != "-1" )
                             {
@@ -1117,7 +1117,7 @@ namespace Zenvitia.Cinquillo
                                 placeCard = true;
                             }                            
                         }
-                        if ( card.layer == 9)
+                        if ( card.layer == OROS)
                         {
                             if ( CurrentOrosMax != "-1" )
                             {
@@ -1146,7 +1146,7 @@ namespace Zenvitia.Cinquillo
                                 placeCard = true;
                             }                            
                         }
-                        if ( card.layer == 10)
+                        if ( card.layer == BASTOS)
                         {
                             if ( CurrentBastosMax != "-1" )
                             {
@@ -1175,7 +1175,7 @@ namespace Zenvitia.Cinquillo
                                 placeCard = true;
                             }                            
                         }
-                        if ( card.layer == 11)
+                        if ( card.layer == COPAS)
                         {
                             if ( CurrentCopasMax != "-1" )
                             {
@@ -1434,7 +1434,7 @@ namespace Zenvitia.Cinquillo
             for ( int i = 0; i < hand.Count; i++)
             {
                 GameObject card = hand[i];
-                if ( card.layer == 9 && card.tag == "4" )
+                if ( card.layer == OROS && card.tag == "4" )
                 {
                     return card;
                 }
@@ -1457,7 +1457,7 @@ namespace Zenvitia.Cinquillo
             foreach ( GameObject card in player1Hand )
             {
                 int aux = System.Convert.ToInt16(card.tag);
-                if ( card.layer == 8)
+                if ( card.layer == ESPADAS)
                 {
                     if ( CurrentEspadasMax != "-1" )
                     {
@@ -1486,7 +1486,7 @@ namespace Zenvitia.Cinquillo
                         return checkCard;
                     }                            
                 }
-                if ( card.layer == 9)
+                if ( card.layer == OROS)
                 {
                     if ( CurrentOrosMax != "-1" )
                     {
@@ -1512,7 +1512,7 @@ namespace Zenvitia.Cinquillo
                         return checkCard; 
                     }                            
                 }
-                if ( card.layer == 10 )
+                if ( card.layer == BASTOS )
                 {
                     if ( CurrentBastosMax != "-1" )
                     {
@@ -1538,7 +1538,7 @@ namespace Zenvitia.Cinquillo
                         return checkCard;
                     }                            
                 }
-                if ( card.layer == 11)
+                if ( card.layer == COPAS)
                 {
                     if ( CurrentCopasMax != "-1" )
                     {
