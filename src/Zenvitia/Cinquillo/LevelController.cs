@@ -984,7 +984,7 @@ namespace Zenvitia.Cinquillo
                 RaycastHit2D hit = new RaycastHit2D();
                 // The zero direction makes this a point test under the cursor, limited to the four
                 // suit layers and the stock.
-                RaycastHit2D[] hits = Physics2D.RaycastAll((Vector2) (Camera.main.ScreenToWorldPoint(Input.mousePosition)),
+                RaycastHit2D[] hits = Physics2D.RaycastAll(Camera.main.ScreenToWorldPoint(Input.mousePosition),
                     Vector2.zero, 50f,
                     LayerMask.GetMask("Espadas", "Oros", "Bastos", "Copas", "RemainingCards"));
 
