@@ -1303,8 +1303,8 @@ namespace Zenvitia.Cinquillo
 
         /// <summary>
         /// Rebuilds the shown hand as fresh copies placed in the slot array used for this table
-        /// size. A hand of 11 or more cards (the value of COPAS) is drawn at sorting order -2,
-        /// smaller hands at 1. The slot array needs at least as many entries as the hand has cards.
+        /// size. A hand of 11 or more cards is drawn at sorting order -2, smaller hands at 1. The
+        /// slot array needs at least as many entries as the hand has cards.
         /// </summary>
         private void PlayerHandShow(List<GameObject> baraja)
         {
@@ -1312,7 +1312,7 @@ namespace Zenvitia.Cinquillo
             for (int i = 0; i < baraja.Count; i++)
             {
                 GameObject go = Instantiate(baraja[i]);
-                if (baraja.Count >= COPAS)
+                if (baraja.Count >= 11)
                 {
                     go.GetComponentInChildren<SpriteRenderer>().sortingOrder = -2;
                 }
