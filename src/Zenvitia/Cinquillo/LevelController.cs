@@ -504,7 +504,7 @@ namespace Zenvitia.Cinquillo
             }
             else
             {
-                bool player2 = false;
+                bool play = false;
                 List<GameObject> cartasPosibles = new List<GameObject>();
                 // Collects every legal card: one rank above a suit's Max, one below its Min, or
                 // any five of a suit not yet opened.
@@ -677,7 +677,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentEspadasMax = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                                 else if (System.Convert.ToInt16(cartasPosibles[x].tag) == 4)
@@ -686,7 +686,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentEspadasMin = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                                 else if (System.Convert.ToInt16(cartasPosibles[x].tag) <= 3)
@@ -694,7 +694,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentEspadasMin = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                             }
@@ -706,7 +706,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentOrosMax = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                                 else if (System.Convert.ToInt16(cartasPosibles[x].tag) == 4)
@@ -715,7 +715,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentOrosMin = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                                 else if (System.Convert.ToInt16(cartasPosibles[x].tag) <= 3)
@@ -723,7 +723,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentOrosMin = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                             }
@@ -735,7 +735,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentBastosMax = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                                 else if (System.Convert.ToInt16(cartasPosibles[x].tag) == 4)
@@ -744,7 +744,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentBastosMin = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                                 else if (System.Convert.ToInt16(cartasPosibles[x].tag) <= 3)
@@ -752,7 +752,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentBastosMin = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                             }
@@ -764,7 +764,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentCopasMax = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                                 else if (System.Convert.ToInt16(cartasPosibles[x].tag) == 4)
@@ -773,7 +773,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentCopasMin = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                                 else if (System.Convert.ToInt16(cartasPosibles[x].tag) <= 3)
@@ -781,7 +781,7 @@ namespace Zenvitia.Cinquillo
                                     CurrentCopasMin = cartasPosibles[x].tag;
                                     PlaceCardAndDelete(cartasPosibles[x], playerHand);
                                     cartasPosibles.Clear();
-                                    player2 = true;
+                                    play = true;
                                     break;
                                 }
                             }
@@ -814,12 +814,12 @@ namespace Zenvitia.Cinquillo
                     
                     PlaceCardAndDelete(auxPlayCard, playerHand);
                     cartasPosibles.Clear();
-                    player2 = true;
+                    play = true;
                 }
 
                 // No play was possible: draw one card while the stock is not empty, then retry the
                 // same bot after 2 s.
-                if ( !player2 && !HandFirst && auxDeck.Count > 0 && pickletter )
+                if ( !play && !HandFirst && auxDeck.Count > 0 && pickletter )
                 {
                     pickletter = false;
                     PickLetter(player-1);
@@ -839,9 +839,9 @@ namespace Zenvitia.Cinquillo
 
                     StartCoroutine(PlayerPlay(player, 2));
                 }
-                else if ( !HandFirst && !player2 )
+                else if ( !HandFirst && !play )
                 {
-                    player2 = false;
+                    play = false;
                     pickletter = true;
                     soundController.PlaySoundButtonClick();
                     
