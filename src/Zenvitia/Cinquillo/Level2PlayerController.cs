@@ -443,10 +443,10 @@ namespace Zenvitia.Cinquillo
 
                             for (int j = 0; j < playerHand.Count; j++)
                             {
-                                GameObject auxGoNinguno = playerHand[j];
-                                if (auxGoNinguno.layer == ESPADAS && (System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 9 || System.Convert.ToInt16(auxGoNinguno.tag) == 0 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1))
+                                GameObject auxGoOther = playerHand[j];
+                                if (auxGoOther.layer == ESPADAS && (System.Convert.ToInt16(auxGoOther.tag) == 8 ||
+                                    System.Convert.ToInt16(auxGoOther.tag) == 9 || System.Convert.ToInt16(auxGoOther.tag) == 0 ||
+                                    System.Convert.ToInt16(auxGoOther.tag) == 1))
                                 {
 
                                     playCard = true;
@@ -472,10 +472,10 @@ namespace Zenvitia.Cinquillo
 
                             for (int j = 0; j < playerHand.Count; j++)
                             {
-                                GameObject auxGoNinguno = playerHand[j];
-                                if (auxGoNinguno.layer == OROS && (System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 9 || System.Convert.ToInt16(auxGoNinguno.tag) == 0 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1))
+                                GameObject auxGoOther = playerHand[j];
+                                if (auxGoOther.layer == OROS && (System.Convert.ToInt16(auxGoOther.tag) == 8 ||
+                                    System.Convert.ToInt16(auxGoOther.tag) == 9 || System.Convert.ToInt16(auxGoOther.tag) == 0 ||
+                                    System.Convert.ToInt16(auxGoOther.tag) == 1))
                                 {
 
                                     playCard = true;
@@ -503,10 +503,10 @@ namespace Zenvitia.Cinquillo
 
                             for (int j = 0; j < playerHand.Count; j++)
                             {
-                                GameObject auxGoNinguno = playerHand[j];
-                                if (auxGoNinguno.layer == BASTOS && (System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 9 || System.Convert.ToInt16(auxGoNinguno.tag) == 0 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1))
+                                GameObject auxGoOther = playerHand[j];
+                                if (auxGoOther.layer == BASTOS && (System.Convert.ToInt16(auxGoOther.tag) == 8 ||
+                                    System.Convert.ToInt16(auxGoOther.tag) == 9 || System.Convert.ToInt16(auxGoOther.tag) == 0 ||
+                                    System.Convert.ToInt16(auxGoOther.tag) == 1))
                                 {
 
                                     playCard = true;
@@ -533,10 +533,10 @@ namespace Zenvitia.Cinquillo
 
                             for (int j = 0; j < playerHand.Count; j++)
                             {
-                                GameObject auxGoNinguno = playerHand[j];
-                                if (auxGoNinguno.layer == COPAS && (System.Convert.ToInt16(auxGoNinguno.tag) == 8 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 9 || System.Convert.ToInt16(auxGoNinguno.tag) == 0 ||
-                                    System.Convert.ToInt16(auxGoNinguno.tag) == 1))
+                                GameObject auxGoOther = playerHand[j];
+                                if (auxGoOther.layer == COPAS && (System.Convert.ToInt16(auxGoOther.tag) == 8 ||
+                                    System.Convert.ToInt16(auxGoOther.tag) == 9 || System.Convert.ToInt16(auxGoOther.tag) == 0 ||
+                                    System.Convert.ToInt16(auxGoOther.tag) == 1))
                                 {
 
                                     playCard = true;
